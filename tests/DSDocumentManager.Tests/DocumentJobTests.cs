@@ -482,6 +482,15 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
+        public void CreateDocument_AddsMergedGatewayBlockAndMonitoringEntryOnce()
+        {
+            DSCANMMDocumentManager oManager = LoadRTI();
+
+            Assert.Equal(new[] { "GW_A", "GW_B" }, Array.ConvertAll(oManager.GetCANMMGateWayBlocks(), g => g.m_sName));
+            Assert.Equal(new[] { "HostA", "HostB" }, Array.ConvertAll(oManager.GetCANMonitoringData(), m => m.m_sHostService));
+        }
+
+        [Fact]
         public void CANMonitoring_SetAndGetPerControllerAndList()
         {
             DSCANMMDocumentManager oManager = LoadRTI();

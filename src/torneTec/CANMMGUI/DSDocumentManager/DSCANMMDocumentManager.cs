@@ -167,17 +167,16 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                         // The flag is reset so the next controller starts out unmatched.
                         bIsController = false;
                     }
-                    // Only the first monitoring entry and the first gateway block of each merged
-                    // document are added. This happens once per controller in that document, so a
-                    // document with several controllers adds the same entry several times.
-                    if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList.Length > 0)
-                    {
-                        m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMonitorVar(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList[0]);
-                    }
-                    if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList.Length > 0)
-                    {
-                        m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMMGatewayBlock(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList[0]);
-                    }
+                }
+                // Only the first monitoring entry and the first gateway block of each merged
+                // document are added, once per merged document.
+                if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList.Length > 0)
+                {
+                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMonitorVar(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList[0]);
+                }
+                if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList.Length > 0)
+                {
+                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMMGatewayBlock(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList[0]);
                 }
             }
         }
