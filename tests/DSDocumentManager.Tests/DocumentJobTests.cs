@@ -181,6 +181,23 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
+        public void SetMainBlock_ReplacesOnlyTheBlockWithTheSameDBCName()
+        {
+            DSCANMMDocumentManager oManager = LoadRTI();
+            DSRTICANMMMainBlock[] arrBefore = oManager.GetController("CAN1").RTICANMMMainBlock;
+            DSRTICANMMMainBlock oBlock = NewBlock("Block1", "PowerTrain");
+            oBlock.m_sType = "REPLACED";
+
+            oManager.SetMainBlock("CAN1", NewBlock("Block9", "Unknown"));
+            Assert.Equal(arrBefore, oManager.GetController("CAN1").RTICANMMMainBlock);
+
+            oManager.SetMainBlock("CAN1", oBlock);
+            DSRTICANMMMainBlock[] arrAfter = oManager.GetController("CAN1").RTICANMMMainBlock;
+            Assert.Same(oBlock, arrAfter[0]);
+            Assert.Same(arrBefore[1], arrAfter[1]);
+        }
+
+        [Fact]
         public void RTIMessageEdits_AddUpdateDeleteAndBlockSettings()
         {
             DSCANMMDocumentManager oManager = LoadRTI();

@@ -997,7 +997,9 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                                 // reentrant on the owning thread.
                                 lock (m_DocWriteLock)
                                 {
-                                    oController.RTICANMMMainBlock[i] = a_MainBlock;
+                                    DSRTICANMMMainBlock[] arrMainBlocks = oController.RTICANMMMainBlock;
+                                    arrMainBlocks[i] = a_MainBlock;
+                                    oController.RTICANMMMainBlock = arrMainBlocks;
                                     SetController(oController);
                                     break;
                                 }
