@@ -376,6 +376,18 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
+        public void BusMonitorFilterSettings_ReturnsTheFilterLastSet()
+        {
+            DSCANMMDocumentManager oManager = LoadRTI();
+            DSBusMonitorFilterSetting oFilter = NewFilter("CAN1", "F1");
+
+            oManager.SetBusMonitorFilterSettings(oFilter, false);
+
+            Assert.Same(oFilter, oManager.BusMonitorFilterSettings);
+            Assert.Contains(oFilter, oManager.GetBusMonitorFilterSettings());
+        }
+
+        [Fact]
         public void UnFilteredCANMonitorWindowStatus_UpdateAndGet()
         {
             DSCANMMDocumentManager oManager = LoadRTI();

@@ -3179,6 +3179,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 if (oFilterSetting != null)
                 {
                     m_DocumentRoot.BusManagerSettings.UserActions.m_BusMonitorFilter.m_DSBusMonitorFilterContainer.m_FilterSettingList.Add(oFilterSetting);
+                    m_oDSBusMonitorFilterSetting = oFilterSetting;
                 }
             }
         }
