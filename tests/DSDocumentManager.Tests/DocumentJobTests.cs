@@ -89,6 +89,19 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
             Assert.Null(oDisposed.GetControllers());
         }
 
+        [Fact]
+        public void IsBusManagerFile_TellsDocumentsFromOtherFiles()
+        {
+            DSCANMMDocumentManager oManager = new DSCANMMDocumentManager();
+
+            Assert.True(oManager.IsBusManagerFile(DataPath("rti_a.xml")));
+            Assert.False(oManager.IsBusManagerFile(DataPath("placeholder.sdf")));
+            File.WriteAllText(TempPath("other.xml"), "<other />");
+            Assert.False(oManager.IsBusManagerFile(TempPath("other.xml")));
+            Assert.False(oManager.IsBusManagerFile(TempPath("missing.xml")));
+            Assert.True(oManager.IsLastErrorValid);
+        }
+
         #endregion
 
         #region Navigation and Trace Variables

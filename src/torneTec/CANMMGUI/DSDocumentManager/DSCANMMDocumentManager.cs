@@ -2376,7 +2376,26 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <returns>True if it belongs to BM</returns>
         public bool IsBusManagerFile(String a_sFileName)
         {
-            return true;
+            // Reset error
+            m_isLastErrorValid = false;
+            try
+            {
+                TextReader oTextReader = new StreamReader(a_sFileName);
+                try
+                {
+                    return new XmlSerializer(typeof(DSDocumentRoot)).CanDeserialize(CreateSafeXmlReader(oTextReader));
+                }
+                finally
+                {
+                    oTextReader.Close();
+                }
+            }
+            catch (Exception oGenEx)
+            {
+                m_isLastErrorValid = true;
+                m_GeneralException = oGenEx;
+            }
+            return false;
         }
 
         /// <summary>
