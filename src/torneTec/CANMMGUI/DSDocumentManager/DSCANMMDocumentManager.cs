@@ -2376,26 +2376,28 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <returns>True if it belongs to BM</returns>
         public bool IsBusManagerFile(String a_sFileName)
         {
-            // Reset error
-            m_isLastErrorValid = false;
+            bool bRetVal = false;
+            TextReader oTextReader = null;
             try
             {
-                TextReader oTextReader = new StreamReader(a_sFileName);
-                try
-                {
-                    return new XmlSerializer(typeof(DSDocumentRoot)).CanDeserialize(CreateSafeXmlReader(oTextReader));
-                }
-                finally
-                {
-                    oTextReader.Close();
-                }
+                // Reset error
+                m_isLastErrorValid = false;
+                oTextReader = new StreamReader(a_sFileName);
+                bRetVal = new XmlSerializer(typeof(DSDocumentRoot)).CanDeserialize(CreateSafeXmlReader(oTextReader));
             }
             catch (Exception oGenEx)
             {
                 m_isLastErrorValid = true;
                 m_GeneralException = oGenEx;
             }
-            return false;
+            finally
+            {
+                if (oTextReader != null)
+                {
+                    oTextReader.Close();
+                }
+            }
+            return bRetVal;
         }
 
         /// <summary>
