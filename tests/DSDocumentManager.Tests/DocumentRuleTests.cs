@@ -167,6 +167,24 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
+        public void SetOpenViewDetails_KeepsViewsOfControllersWithTheSameDBCApart()
+        {
+            DSCANMMDocumentManager oManager = LoadRTI();
+            DSOpenViewSettings oFirst = DocumentJobTests.NewView("EngineData");
+            DSOpenViewSettings oSecond = DocumentJobTests.NewView("WheelSpeed");
+            string sGlobal = null;
+            DSOpenViewSettings[] arrViews = null;
+
+            oManager.SetOpenViewDetails("CAN1", "Block1", "YES", oFirst);
+            oManager.SetOpenViewDetails("CAN2", "Block1", "YES", oSecond);
+
+            Assert.True(oManager.GetOpenViewDetails("CAN2", "Block1", ref sGlobal, ref arrViews));
+            Assert.Equal(new[] { oSecond }, arrViews);
+            oManager.GetOpenViewDetails("CAN1", "Block1", ref sGlobal, ref arrViews);
+            Assert.Equal(new[] { oFirst }, arrViews);
+        }
+
+        [Fact]
         public void ComplyWithSDF_ChecksFilterItemsByTypeAndHardwareController()
         {
             DSCANMMDocumentManager oManager = LoadRTI();

@@ -1676,9 +1676,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
 
             if (a_OpenViewDetails != null)
             {
-                // The view entry is looked up again by DBC name alone, so the indexer's first
-                // entry with that name receives the view.
-                m_DocumentRoot.BusManagerSettings.UserActions.m_ViewSettings.m_DatabaseContainer[a_sDBC].m_OpenViewContainer.AddOpenViewSetting(a_OpenViewDetails);
+                DBView.m_OpenViewContainer.AddOpenViewSetting(a_OpenViewDetails);
             }
         }
 
