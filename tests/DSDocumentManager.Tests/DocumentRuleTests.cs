@@ -145,9 +145,9 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         {
             DSCANMMDocumentManager oManager = LoadRTI();
             DSRTIMessage oReadOnly = oManager.GetRTIMessages("CAN1", "PowerTrain", "Block1")[1];
-            DSRTIMessage oNew = DocumentJobTests.NewRTIMessage("600", "NewMessage");
+            DSRTIMessage oNew = NewRTIMessage("600", "NewMessage");
 
-            Assert.False(oManager.UpdateRTIMessage(DocumentJobTests.NewRTIMessage("200", "BrakeData"), "CAN1", "PowerTrain"));
+            Assert.False(oManager.UpdateRTIMessage(NewRTIMessage("200", "BrakeData"), "CAN1", "PowerTrain"));
             Assert.Same(oReadOnly, oManager.GetRTIMessages("CAN1", "PowerTrain", "Block1")[1]);
             Assert.True(oManager.UpdateRTIMessage(oNew, "CAN1", "PowerTrain"));
             Assert.Same(oNew, oManager.GetRTIMessages("CAN1", "PowerTrain", "Block1")[2]);
@@ -170,8 +170,8 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         public void SetOpenViewDetails_KeepsViewsOfControllersWithTheSameDBCApart()
         {
             DSCANMMDocumentManager oManager = LoadRTI();
-            DSOpenViewSettings oFirst = DocumentJobTests.NewView("EngineData");
-            DSOpenViewSettings oSecond = DocumentJobTests.NewView("WheelSpeed");
+            DSOpenViewSettings oFirst = NewView("EngineData");
+            DSOpenViewSettings oSecond = NewView("WheelSpeed");
             string sGlobal = null;
             DSOpenViewSettings[] arrViews = null;
 
@@ -188,15 +188,15 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         public void ComplyWithSDF_ChecksFilterItemsByTypeAndHardwareController()
         {
             DSCANMMDocumentManager oManager = LoadRTI();
-            DsFilterItemData oHardwareItem = DocumentJobTests.NewFilterItem("Message", "EngineData");
+            DsFilterItemData oHardwareItem = NewFilterItem("Message", "EngineData");
             oHardwareItem.m_sControllerName = "can1";
-            DsFilterItemData oOtherController = DocumentJobTests.NewFilterItem("MESSAGE", "EngineData");
+            DsFilterItemData oOtherController = NewFilterItem("MESSAGE", "EngineData");
             oOtherController.m_sControllerName = "CAN2";
-            DSBusMonitorFilterSetting oHardware = DocumentJobTests.NewFilter("RT-CAN HW", "H1", oHardwareItem, oOtherController);
-            DsFilterItemData oNode = DocumentJobTests.NewFilterItem("Node", "Engine");
-            DsFilterItemData oRange = DocumentJobTests.NewFilterItem("Range", "");
-            DSBusMonitorFilterSetting oBlock = DocumentJobTests.NewFilter("CAN1", "F1", oNode, DocumentJobTests.NewFilterItem("NODE", "Nobody"), oRange);
-            DSBusMonitorFilterSetting oNoController = DocumentJobTests.NewFilter("CAN9", "F2", DocumentJobTests.NewFilterItem("RANGE", ""));
+            DSBusMonitorFilterSetting oHardware = NewFilter("RT-CAN HW", "H1", oHardwareItem, oOtherController);
+            DsFilterItemData oNode = NewFilterItem("Node", "Engine");
+            DsFilterItemData oRange = NewFilterItem("Range", "");
+            DSBusMonitorFilterSetting oBlock = NewFilter("CAN1", "F1", oNode, NewFilterItem("NODE", "Nobody"), oRange);
+            DSBusMonitorFilterSetting oNoController = NewFilter("CAN9", "F2", NewFilterItem("RANGE", ""));
             oManager.SetBusMonitorFilterSettings(new DSBusMonitorFilterSetting[] { oHardware, oBlock, oNoController }, false);
 
             oManager.ComplyWithSDF(new string[] { DataPath("rti_a.xml") });
