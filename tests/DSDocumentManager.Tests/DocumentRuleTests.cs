@@ -154,16 +154,21 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
-        public void SetGlobalViewDetails_CreatesMissingEntryOnlyWhenOpening()
+        public void SetGlobalViewDetails_CreatesMissingEntryOnlyWhenOpeningAndKeepsOtherEntries()
         {
             DSCANMMDocumentManager oManager = LoadRTI();
+            DSOpenViewSettings oOther = NewView("WheelSpeed");
             string sOpen;
+            DSOpenViewSettings[] arrViews = null;
 
+            oManager.SetOpenViewDetails("CAN2", "Block1", "NO", oOther);
             oManager.SetGlobalViewDetails("CAN1", "Block1", "NO");
             Assert.False(oManager.CleanupOpenViewDetails("CAN1", "Block1"));
             oManager.SetGlobalViewDetails("CAN1", "Block1", "YES");
             oManager.IsGlobalOpen("CAN1", "Block1", out sOpen);
             Assert.Equal("YES", sOpen);
+            Assert.True(oManager.GetOpenViewDetails("CAN2", "Block1", ref sOpen, ref arrViews));
+            Assert.Equal(new[] { oOther }, arrViews);
         }
 
         [Fact]

@@ -1479,11 +1479,12 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     if (!GetOpenViewDBIndex(a_sController, a_sDBC, ref index))
                     {
                         // A missing entry is created only when the global view is being opened.
-                        // Creating it replaces the whole database container, dropping every other
-                        // view entry.
                         if (a_GlobalOpen == "YES")
                         {
-                            m_DocumentRoot.BusManagerSettings.UserActions.m_ViewSettings.m_DatabaseContainer = new DSViewSettingsDBContainer();
+                            if (m_DocumentRoot.BusManagerSettings.UserActions.m_ViewSettings.m_DatabaseContainer == null)
+                            {
+                                m_DocumentRoot.BusManagerSettings.UserActions.m_ViewSettings.m_DatabaseContainer = new DSViewSettingsDBContainer();
+                            }
                             AddNewOpenViewSettings(a_sController, a_sDBC, a_GlobalOpen, null);
                         }
                     }
