@@ -128,6 +128,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
             DSRTISignal oSignal = null;
             Assert.True(oManager.GetRTISignal("CAN1", "PowerTrain", "Block1", "100", "Speed", ref oSignal));
             Assert.Equal(0, oSignal.m_iStartBit);
+            Assert.False(oManager.GetRTISignal("CAN1", "PowerTrain", "Block1", "100", "NoSuchSignal", ref oSignal));
 
             Assert.Equal(new[] { "1", "2" }, oManager.GetConfiguredPlatforms());
             DSRTICANMMVariationBlockSettings oVariation;
@@ -171,6 +172,11 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
             DSRTISignalTRCContainer oSignalTRC = oMessage.m_Signals.SignalList[0].m_TRCContainer;
             Assert.Equal("Root/A/B/C/TX/TP1/Speed_Val", oSignalTRC.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[0].s_FQTracePath);
             Assert.Equal("Dyn/RX/Speed_RxVal", oSignalTRC.m_SignalRXSettings.m_Container.GlobalVariableList[0].s_FQTracePath);
+
+            // A TX prefix of fewer than five parts is used as given.
+            oManager.PopulateDynamicFQTraceNames("CAN1", "PowerTrain", "Block1", "Dyn/TP2", "Dyn/RX/");
+            oMessage = oManager.GetRTIMessages("CAN1", "PowerTrain", "Block1")[0];
+            Assert.Equal("Dyn/TX/TP2/TP2Cnt", oMessage.m_TXSettings.m_GenericContainer.GlobalVariableList[0].m_sFQVariableName);
         }
 
         #endregion
@@ -457,6 +463,10 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
             Assert.Equal("EngineData", oKept.FilterItemData[0].m_sFilterItemName);
             Assert.Equal("1", oKept.FilterItemData[0].m_sFilterItemPriority);
             Assert.Single(oKept.FilterItemData);
+
+            // A sync that throws partway reports the failure.
+            Assert.False(oManager.SyncRTICANMMModels(new List<DSDocumentRoot>()));
+            Assert.True(oManager.IsLastErrorValid);
         }
 
         #endregion

@@ -862,6 +862,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 {
                     // Reset error
                     m_isLastErrorValid = false;
+                    bRetVal = false;
 
                     foreach (DSRTISignal oSignal in oMessage.m_Signals.SignalList)
                     {
@@ -2582,12 +2583,13 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     UpdateUserFilterSettings();
                 }
             }
-            catch
+            catch (Exception oSyncEx)
             {
-                //Ignore Syncing Exception
+                bRetVal = false;
+                m_isLastErrorValid = true;
+                m_GeneralException = oSyncEx;
             }
 
-            // This returns true even when the sync threw and was swallowed.
             return bRetVal;
         }
 
@@ -3943,10 +3945,12 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 if (sDynamicTRCTXPreFix.Trim() != string.Empty)
                 {
                     String[] arstrItemPath = sDynamicTRCTXPreFix.Split('/');
-                    // This reads the fifth "/"-separated part of the dynamic TX prefix. A prefix
-                    // with fewer than five parts throws IndexOutOfRangeException. sPath is not
-                    // used afterwards.
-                    sPath = arstrItemPath[4].Trim();
+                    // This reads the fifth "/"-separated part of the dynamic TX prefix, when there
+                    // is one. sPath is not used afterwards.
+                    if (arstrItemPath.Length > 4)
+                    {
+                        sPath = arstrItemPath[4].Trim();
+                    }
                 }
 
                 if (TRCSettings == null)
