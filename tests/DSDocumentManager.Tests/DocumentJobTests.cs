@@ -200,7 +200,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager.Tests
         }
 
         [Fact]
-        public void SetMainBlock_ReplacesOnlyTheBlockWithTheSameDBCName()
+        public void SetMainBlock_ReplacesOnlyTheBlockWithTheSameDBCAndBlockName()
         {
             DSCANMMDocumentManager oManager = LoadRTI();
             DSRTICANMMMainBlock[] arrBefore = oManager.GetController("CAN1").RTICANMMMainBlock;

@@ -230,6 +230,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             // The interim list is replaced on every load, so roots from an earlier load are not
             // merged again.
             m_InterimDocRootList = new List<DSDocumentRoot>();
+            TextReader oTextReader = null;
 
             try
             {
@@ -237,9 +238,8 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 m_isLastErrorValid = false;
                 XmlSerializer oSerializer = new XmlSerializer(typeof(DSDocumentRoot));
 
-                // The first source is the base document. Its reader is not closed if
-                // deserialization throws.
-                TextReader oTextReader = new StreamReader(a_sDocSource[0]);                
+                // The first source is the base document.
+                oTextReader = new StreamReader(a_sDocSource[0]);                
                 m_DocumentRoot = (DSDocumentRoot)oSerializer.Deserialize(CreateSafeXmlReader(oTextReader));
                 oTextReader.Close();
                 // A document without BusManagerSettings skips the SDF handling but still gets
@@ -281,10 +281,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                         }
                     }
                 }
-                // m_DocumentRoot.RTIList is dereferenced without a null check, so a document
-                // without an RTI list throws NullReferenceException here. Only
-                // InvalidOperationException is caught below, so this escapes to the caller.
-                if (m_DocumentRoot !=null && m_DocumentRoot.RTIList.m_RTICANMMContainer != null)
+                if (m_DocumentRoot !=null && m_DocumentRoot.RTIList != null && m_DocumentRoot.RTIList.m_RTICANMMContainer != null)
                 {
                     // read DB from sdf and insert db messages
                     InitDBMessageLoad();
@@ -296,6 +293,13 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 m_isLastErrorValid = true;
                 m_GeneralException = e;
                 return false;
+            }
+            finally
+            {
+                if (oTextReader != null)
+                {
+                    oTextReader.Close();
+                }
             }
             return true;
         }
@@ -990,9 +994,9 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     {
                         try
                         {
-                            // Blocks are replaced by DBC name only, so the first block sharing
-                            // that DBC name is overwritten even if its block name differs.
-                            if (oController.RTICANMMMainBlock[i].m_DBLink.m_sDBCName == a_MainBlock.m_DBLink.m_sDBCName)
+                            // The block with the same DBC name and block name is replaced.
+                            if (oController.RTICANMMMainBlock[i].m_DBLink.m_sDBCName == a_MainBlock.m_DBLink.m_sDBCName
+                                && oController.RTICANMMMainBlock[i].m_sName == a_MainBlock.m_sName)
                             {
                                 // Re-entering the same lock is allowed because Monitor locks are
                                 // reentrant on the owning thread.
@@ -1799,6 +1803,11 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     bRetVal = true;
                     break;
                 }
+            }
+
+            if (sRetVal == null)
+            {
+                return null;
             }
 
             // The prefix is picked from the block's TRC settings by variable type. For RX
@@ -2968,8 +2977,8 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         {
             foreach (DSRTIMessage rtiMessage in rtiMessages)
             {
-                // A message with a null ECU throws here, and the caller treats that as not found.
-                if (rtiMessage.m_sECU.ToUpper() == ecuName.ToUpper())
+                // A message without an ECU is skipped.
+                if (rtiMessage.m_sECU != null && rtiMessage.m_sECU.ToUpper() == ecuName.ToUpper())
                 {
                     return true;
                 }
