@@ -79,11 +79,10 @@ namespace torneTec.CANMMGUI.DSElements
                 //Ignore null assignments in the property
                 if (value != null)
                 {
-                    CAMMonitorVariable[] canMVars = value;
                     // A non-null array replaces all stored variables. A null array keeps the
                     // current list.
                     m_lCanMonitorList.Clear();
-                    foreach (CAMMonitorVariable canMVar in canMVars)
+                    foreach (CAMMonitorVariable canMVar in value)
                     {
                         m_lCanMonitorList.Add(canMVar);
                     }

@@ -68,11 +68,10 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTIGenericVariableTemplate[] genericVariables = (DSRTIGenericVariableTemplate[])value;
                 // Clearing first makes the setter a full replacement: setting it twice with the
                 // same array does not double the entries.
                 m_GenericVariableList.Clear();
-                foreach (DSRTIGenericVariableTemplate genericVariable in genericVariables)
+                foreach (DSRTIGenericVariableTemplate genericVariable in value)
                     m_GenericVariableList.Add(genericVariable);
             }
         }
@@ -285,10 +284,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTIReactionSettings[] dsReactions = (DSRTIReactionSettings[])value;
                 // Unlike the other list setters, this one does not clear first. Assigning
                 // ReactionSettings twice appends the second array after the first.
-                foreach (DSRTIReactionSettings dsReaction in dsReactions)
+                foreach (DSRTIReactionSettings dsReaction in value)
                     m_List.Add(dsReaction);
             }
         }
@@ -375,10 +373,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTIGenericVariableTemplate[] genericVariables = (DSRTIGenericVariableTemplate[])value;
                 // Full replacement: the list is cleared before the new entries are copied in.
                 m_GenericVariableList.Clear();
-                foreach (DSRTIGenericVariableTemplate genericVariable in genericVariables)
+                foreach (DSRTIGenericVariableTemplate genericVariable in value)
                     m_GenericVariableList.Add(genericVariable);
             }
         }
@@ -583,10 +580,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTIRawDataByteMap[] bytemaplists = (DSRTIRawDataByteMap[])value;
                 // No Clear here: assigning ByteMap appends to whatever is already in the list, so
                 // a second assignment duplicates entries.
-                foreach (DSRTIRawDataByteMap bytemaplist in bytemaplists)
+                foreach (DSRTIRawDataByteMap bytemaplist in value)
                     m_ByteMapList.Add(bytemaplist);
             }
         }
@@ -841,10 +837,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTISignal[] dsSignals = (DSRTISignal[])value;
                 // Full replacement: cleared before copying.
                 m_SignalList.Clear();
-                foreach (DSRTISignal dsSig in dsSignals)
+                foreach (DSRTISignal dsSig in value)
                     m_SignalList.Add(dsSig);
             }
         }
@@ -918,10 +913,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTISignalGenericVariableTemplate[] genericVariables = (DSRTISignalGenericVariableTemplate[])value;
                 // Full replacement: cleared before copying.
                 m_GenericVariableList.Clear();
-                foreach (DSRTISignalGenericVariableTemplate genericVariable in genericVariables)
+                foreach (DSRTISignalGenericVariableTemplate genericVariable in value)
                     m_GenericVariableList.Add(genericVariable);
             }
         }
@@ -1167,10 +1161,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTISignalGenericVariableTemplate[] genericVariables = (DSRTISignalGenericVariableTemplate[])value;
                 // Full replacement of the plain list only; the numeric list is untouched.
                 m_GenericVariableList.Clear();
-                foreach (DSRTISignalGenericVariableTemplate genericVariable in genericVariables)
+                foreach (DSRTISignalGenericVariableTemplate genericVariable in value)
                     m_GenericVariableList.Add(genericVariable);
             }
         }
@@ -1193,10 +1186,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTISignalGenericVariableNumericTemplate[] genericVariables = (DSRTISignalGenericVariableNumericTemplate[])value;
                 // Full replacement of the numeric list only.
                 m_GenericNumericalVariableList.Clear();
-                foreach (DSRTISignalGenericVariableNumericTemplate genericVariable in genericVariables)
+                foreach (DSRTISignalGenericVariableNumericTemplate genericVariable in value)
                     m_GenericNumericalVariableList.Add(genericVariable);
             }
         }
@@ -1381,10 +1373,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSRTISignalGenericVariableTemplate[] genericVariables = (DSRTISignalGenericVariableTemplate[])value;
                 // Full replacement: cleared before copying.
                 m_GenericVariableList.Clear();
-                foreach (DSRTISignalGenericVariableTemplate genericVariable in genericVariables)
+                foreach (DSRTISignalGenericVariableTemplate genericVariable in value)
                     m_GenericVariableList.Add(genericVariable);
             }
         }

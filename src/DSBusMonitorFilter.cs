@@ -161,11 +161,10 @@ namespace torneTec.CANMMGUI.DSElements
                 //Ignore null assignments in the property
                 if (value != null)
                 {
-                    DSBusMonitorFilterSetting[] filterSettingList = value;
                     // A non-null value replaces every stored filter, and an empty array clears
                     // them all.
                     m_FilterSettingList.Clear();
-                    foreach (DSBusMonitorFilterSetting filterSetting in filterSettingList)
+                    foreach (DSBusMonitorFilterSetting filterSetting in value)
                     {
                         m_FilterSettingList.Add(filterSetting);
                     }
@@ -208,10 +207,9 @@ namespace torneTec.CANMMGUI.DSElements
                 //Ignore null assignments in the property
                 if (value != null)
                 {
-                    DSWindowStatus[] windowStatusList = value;
                     // A non-null array replaces all stored window states. A null array keeps them.
                     m_WindowStatusList.Clear();
-                    foreach (DSWindowStatus windowStatus in windowStatusList)
+                    foreach (DSWindowStatus windowStatus in value)
                     {
                         m_WindowStatusList.Add(windowStatus);
                     }
@@ -370,11 +368,10 @@ namespace torneTec.CANMMGUI.DSElements
                 //Ignore null assignments in the property
                 if (value != null)
                 {
-                    DsFilterItemData[] filterItems = value;
                     // A non-null array replaces all stored filter items. A null array keeps the
                     // current ones.
                     m_lFilterItemData.Clear();
-                    foreach (DsFilterItemData filterItem in filterItems)
+                    foreach (DsFilterItemData filterItem in value)
                     {
                         m_lFilterItemData.Add(filterItem);
                     }

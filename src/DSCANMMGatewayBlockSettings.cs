@@ -58,11 +58,10 @@ namespace torneTec.CANMMGUI.DSElements
                 // replaces the contents.
                 if (value == null)
                     return;
-                DsGateWayCANMMController[] arrMsgContainer = (DsGateWayCANMMController[])value;
                 // The setter replaces the list, so assigning the same array twice does not double
                 // the entries.
                 m_GateWayCANMMControllerList.Clear();
-                foreach (DsGateWayCANMMController containerObject in arrMsgContainer)
+                foreach (DsGateWayCANMMController containerObject in value)
                 {
                     m_GateWayCANMMControllerList.Add(containerObject);
                 }
@@ -82,9 +81,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsGateWayCANMMMainBlock[] amrContainer = (DsGateWayCANMMMainBlock[])value;
                 m_GateWayCANMMMainBlockList.Clear();
-                foreach (DsGateWayCANMMMainBlock amrObject in amrContainer)
+                foreach (DsGateWayCANMMMainBlock amrObject in value)
                 {
                     m_GateWayCANMMMainBlockList.Add(amrObject);
                 }
@@ -104,9 +102,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsVariable[] msgVarContainer = (DsVariable[])value;
                 m_VariableList.Clear();
-                foreach (DsVariable varObject in msgVarContainer)
+                foreach (DsVariable varObject in value)
                 {
                     m_VariableList.Add(varObject);
                 }
@@ -147,9 +144,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsECUList[] namedEcuContainer = (DsECUList[])value;
                 m_listECUList.Clear();
-                foreach (DsECUList namedEcuObject in namedEcuContainer)
+                foreach (DsECUList namedEcuObject in value)
                 {
                     m_listECUList.Add(namedEcuObject);
                 }
@@ -169,9 +165,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsGateWayFilter[] filterContainer = (DsGateWayFilter[])value;
                 m_FilterList.Clear();
-                foreach (DsGateWayFilter msgObject in filterContainer)
+                foreach (DsGateWayFilter msgObject in value)
                 {
                     m_FilterList.Add(msgObject);
                 }
@@ -310,9 +305,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsECU[] namedEcuContainer = (DsECU[])value;
                 m_NamedECUList.Clear();
-                foreach (DsECU namedEcuObject in namedEcuContainer)
+                foreach (DsECU namedEcuObject in value)
                 {
                     m_NamedECUList.Add(namedEcuObject);
                 }
@@ -367,9 +361,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DsVariable[] msgVarContainer = (DsVariable[])value;
                 m_VariableList.Clear();
-                foreach (DsVariable varObject in msgVarContainer)
+                foreach (DsVariable varObject in value)
                 {
                     m_VariableList.Add(varObject);
                 }

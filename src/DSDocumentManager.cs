@@ -89,11 +89,10 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                CANMonitoring[] arrCANMonitorVars = value;
                 // Replaces rather than appends, so loading a file does not keep entries that were
                 // already there.
                 m_CANMonitoringList.Clear();
-                foreach (CANMonitoring oCanMonitoring in arrCANMonitorVars)
+                foreach (CANMonitoring oCanMonitoring in value)
                 {
                     m_CANMonitoringList.Add(oCanMonitoring);
                 }
@@ -118,9 +117,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSRTICANMMControllerSettings[] arrControlleVars = value;
                 m_ControllerList.Clear();
-                foreach (DSRTICANMMControllerSettings oController in arrControlleVars)
+                foreach (DSRTICANMMControllerSettings oController in value)
                 {
                     m_ControllerList.Add(oController);
                 }
@@ -145,9 +143,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSCANMMGatewayBlockSettings[] arrGatewayVars = value;
                 m_GateWayList.Clear();
-                foreach (DSCANMMGatewayBlockSettings oGateway in arrGatewayVars)
+                foreach (DSCANMMGatewayBlockSettings oGateway in value)
                 {
                     m_GateWayList.Add(oGateway);
                 }
@@ -411,9 +408,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSRTICANMMMainBlock[] arrMainBlocks = value;
                 m_MainBlockList.Clear();
-                foreach (DSRTICANMMMainBlock oMainBlock in arrMainBlocks)
+                foreach (DSRTICANMMMainBlock oMainBlock in value)
                 {
                     m_MainBlockList.Add(oMainBlock);
                 }

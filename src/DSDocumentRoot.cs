@@ -253,11 +253,10 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSDatabase[] arrDbs = value;
                 // Clears first, so assigning a new array replaces the list and does not append to
                 // it.
                 m_DBList.Clear();
-                foreach (DSDatabase oDB in arrDbs)
+                foreach (DSDatabase oDB in value)
                 {
                     m_DBList.Add(oDB);
                 }
@@ -370,10 +369,9 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSMessageConfigParameter[] arrGenVars = value;
                 // Replaces the whole list on assignment; a null assignment is ignored.
                 m_GenVarList.Clear();
-                foreach (DSMessageConfigParameter oMSGConfig in arrGenVars)
+                foreach (DSMessageConfigParameter oMSGConfig in value)
                 {
                     m_GenVarList.Add(oMSGConfig);
                 }
@@ -569,9 +567,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSDefData[] arrDataVars = value;
                 m_DefList.Clear();
-                foreach (DSDefData oDefData in arrDataVars)
+                foreach (DSDefData oDefData in value)
                 {
                     m_DefList.Add(oDefData);
                 }
@@ -636,9 +633,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSDefVarData[] arrDefVar = value;
                 m_DefVarList.Clear();
-                foreach (DSDefVarData oDefVar in arrDefVar)
+                foreach (DSDefVarData oDefVar in value)
                 {
                     m_DefVarList.Add(oDefVar);
                 }
@@ -742,9 +738,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSECUData[] arrECUVars = value;
                 m_ECUList.Clear();
-                foreach (DSECUData oECU in arrECUVars)
+                foreach (DSECUData oECU in value)
                 {
                     m_ECUList.Add(oECU);
                 }
@@ -880,9 +875,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSMessage[] arrMsgs = value;
                 m_msgList.Clear();
-                foreach (DSMessage oMsg in arrMsgs)
+                foreach (DSMessage oMsg in value)
                 {
                     m_msgList.Add(oMsg);
                 }
@@ -1029,9 +1023,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSMessageConfigParameter[] arrParams = value;
                 m_MsgParamList.Clear();
-                foreach (DSMessageConfigParameter oMsgParam in arrParams)
+                foreach (DSMessageConfigParameter oMsgParam in value)
                 {
                     m_MsgParamList.Add(oMsgParam);
                 }
@@ -1171,9 +1164,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSSignal[] arrSigs = value;
                 m_SignalList.Clear();
-                foreach (DSSignal oSig in arrSigs)
+                foreach (DSSignal oSig in value)
                 {
                     m_SignalList.Add(oSig);
                 }
@@ -1267,9 +1259,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSSignalValueNamePair[] arrVNPList = value;
                 m_VNPList.Clear();
-                foreach (DSSignalValueNamePair oVNP in arrVNPList)
+                foreach (DSSignalValueNamePair oVNP in value)
                 {
                     m_VNPList.Add(oVNP);
                 }
@@ -1383,9 +1374,8 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSSignalConfigParameter[] arrParams = value;
                 m_SigParamList.Clear();
-                foreach (DSSignalConfigParameter oSigParam in arrParams)
+                foreach (DSSignalConfigParameter oSigParam in value)
                 {
                     m_SigParamList.Add(oSigParam);
                 }

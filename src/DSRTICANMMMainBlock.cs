@@ -146,9 +146,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIMessage[] arrMsgContainer = (DSRTIMessage[])value;
                 m_msgList.Clear();
-                foreach (DSRTIMessage messageObject in arrMsgContainer)
+                foreach (DSRTIMessage messageObject in value)
                 {
                     m_msgList.Add(messageObject);
                 }
@@ -273,9 +272,8 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIGenericVariableTemplate[] arrVarContainer = (DSRTIGenericVariableTemplate[])value;
                 m_GenericVariableList.Clear();
-                foreach (DSRTIGenericVariableTemplate varObject in arrVarContainer)
+                foreach (DSRTIGenericVariableTemplate varObject in value)
                 {
                     m_GenericVariableList.Add(varObject);
                 }
@@ -408,9 +406,8 @@ namespace torneTec.CANMMGUI.DSElements
                     return;
                 // m_sMsgCount is a separate string attribute and is not kept in step with the
                 // list.
-                string[] strArrmessages = (string[])value;
                 m_MsgList.Clear();
-                foreach (string messageObject in strArrmessages)
+                foreach (string messageObject in value)
                 {
                     m_MsgList.Add(messageObject);
                 }
@@ -490,8 +487,7 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTICRCSettings[] rtiArrmessages = (DSRTICRCSettings[])value;
-                foreach (DSRTICRCSettings rtiCRCObject in rtiArrmessages)
+                foreach (DSRTICRCSettings rtiCRCObject in value)
                 {
                     m_CRCList.Add(rtiCRCObject);
                 }
@@ -598,8 +594,7 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIVariationIndexSettings[] rtiArrmessages = (DSRTIVariationIndexSettings[])value;
-                foreach (DSRTIVariationIndexSettings rtiObject in rtiArrmessages)
+                foreach (DSRTIVariationIndexSettings rtiObject in value)
                 {
                     m_List.Add(rtiObject);
                 }
@@ -657,8 +652,7 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIVarSignalsSettings[] rtiArrSgns = (DSRTIVarSignalsSettings[])value;
-                foreach (DSRTIVarSignalsSettings rtiObject in rtiArrSgns)
+                foreach (DSRTIVarSignalsSettings rtiObject in value)
                 {
                     m_List.Add(rtiObject);
                 }
@@ -715,8 +709,7 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIECUSettings[] rtiArrmessages = (DSRTIECUSettings[])value;
-                foreach (DSRTIECUSettings rtiECUObject in rtiArrmessages)
+                foreach (DSRTIECUSettings rtiECUObject in value)
                 {
                     m_ECUList.Add(rtiECUObject);
                 }
@@ -771,10 +764,9 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 if (value == null)
                     return;
-                DSRTIGenericVariableTemplate[] rtiArrmessages = (DSRTIGenericVariableTemplate[])value;
                 // This container clears before filling, unlike the ECU container's setter.
                 m_ECUVarList.Clear();
-                foreach (DSRTIGenericVariableTemplate rtiECUVarObject in rtiArrmessages)
+                foreach (DSRTIGenericVariableTemplate rtiECUVarObject in value)
                 {
                     m_ECUVarList.Add(rtiECUVarObject);
                 }

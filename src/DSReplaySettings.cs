@@ -49,11 +49,10 @@ namespace torneTec.CANMMGUI.DSElements
                 //Ignore null assignments in the property
                 if (value != null)
                 {
-                    DSCANReplaySettings[] replayList = value;
                     // A non-null array replaces all replay entries. A null array keeps the
                     // existing ones.
                     m_listCANReplaySettings.Clear();
-                    foreach (DSCANReplaySettings replaySetting in replayList)
+                    foreach (DSCANReplaySettings replaySetting in value)
                     {
                         m_listCANReplaySettings.Add(replaySetting);
                     }

@@ -101,12 +101,11 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSVFSettings[] m_VFList = value;
             
                 // Unlike the other list setters in these settings, this one does not clear first.
                 // Loaded entries merge into the existing ones, and an entry with the same
                 // controller name overwrites the earlier one.
-                foreach (DSVFSettings vfShellSettings in m_VFList)
+                foreach (DSVFSettings vfShellSettings in value)
                 {
                     m_dictControllerNameVsVFSettings[vfShellSettings.m_sControllerName]
                         = vfShellSettings;

@@ -123,11 +123,10 @@ namespace torneTec.CANMMGUI.DSElements
                     // earlier entries in place.
                     return;
                 }
-                DSViewsDBSettings[] dbSettingList = value;
                 // A non-null assignment replaces the whole list in the order given. An empty array
                 // leaves the collection empty.
                 m_DBList.Clear();
-                foreach (DSViewsDBSettings dbSetting in dbSettingList)
+                foreach (DSViewsDBSettings dbSetting in value)
                 {
                     m_DBList.Add(dbSetting);
                 }
@@ -321,11 +320,10 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSOpenViewSettings[] openViewSettingsList = value;
                 // Replaces the whole list when a non-null array arrives. A null assignment leaves
                 // the list unchanged.
                 m_ViewList.Clear();
-                foreach (DSOpenViewSettings openViewSettings in openViewSettingsList)
+                foreach (DSOpenViewSettings openViewSettings in value)
                 {
                     m_ViewList.Add(openViewSettings);
                 }
@@ -423,11 +421,10 @@ namespace torneTec.CANMMGUI.DSElements
                 {
                     return;
                 }
-                DSOpenViewVariable[] openViewVarList = value;
                 // Replaces all variables when the value is non-null. A null value keeps the
                 // existing ones.
                 m_varList.Clear();
-                foreach (DSOpenViewVariable openViewVar in openViewVarList)
+                foreach (DSOpenViewVariable openViewVar in value)
                 {
                     m_varList.Add(openViewVar);
                 }

@@ -302,10 +302,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
 
-                DSActiveDBSettings[] dsActiveDBs = (DSActiveDBSettings[])value;
                 // Full replacement: cleared before copying.
                 m_DBList.Clear();
-                foreach (DSActiveDBSettings dsActiveDB in dsActiveDBs)
+                foreach (DSActiveDBSettings dsActiveDB in value)
                     m_DBList.Add(dsActiveDB);
             }
         }
