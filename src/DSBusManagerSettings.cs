@@ -432,7 +432,7 @@ namespace torneTec.CANMMGUI.DSElements
             // + "_Cnt" gives "Msg1_Cnt".
             dsGVar.m_sTRCVarName = a_sMessageName + a_sTRCVarStringName;
             // The fully qualified name prefixes a_sTRCVarName to the trace name just built, so
-            // this line must follow line 400. For example, "Root/" + "Msg1_Cnt" gives
+            // this line must follow that one. For example, "Root/" + "Msg1_Cnt" gives
             // "Root/Msg1_Cnt".
             dsGVar.m_sFQVariableName = a_sTRCVarName + dsGVar.m_sTRCVarName;
 
@@ -827,9 +827,9 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DSRTISignal[] genericVariables = new DSRTISignal[m_SignalList.Count];
-                m_SignalList.CopyTo(genericVariables);
-                return genericVariables;
+                DSRTISignal[] dsSignals = new DSRTISignal[m_SignalList.Count];
+                m_SignalList.CopyTo(dsSignals);
+                return dsSignals;
             }
             set
             {

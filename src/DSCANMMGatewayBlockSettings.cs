@@ -48,9 +48,9 @@ namespace torneTec.CANMMGUI.DSElements
             { 
                 // XmlSerializer sees only this copy; changing the returned array does not change
                 // the list, so edits must go through the setter.
-                DsGateWayCANMMController[] arrMsgContainer = new DsGateWayCANMMController[m_GateWayCANMMControllerList.Count];
-                m_GateWayCANMMControllerList.CopyTo(arrMsgContainer);
-                return arrMsgContainer; 
+                DsGateWayCANMMController[] arrControllers = new DsGateWayCANMMController[m_GateWayCANMMControllerList.Count];
+                m_GateWayCANMMControllerList.CopyTo(arrControllers);
+                return arrControllers; 
             }
             set
             {
@@ -61,9 +61,9 @@ namespace torneTec.CANMMGUI.DSElements
                 // The setter replaces the list, so assigning the same array twice does not double
                 // the entries.
                 m_GateWayCANMMControllerList.Clear();
-                foreach (DsGateWayCANMMController containerObject in value)
+                foreach (DsGateWayCANMMController controllerObject in value)
                 {
-                    m_GateWayCANMMControllerList.Add(containerObject);
+                    m_GateWayCANMMControllerList.Add(controllerObject);
                 }
             }
         }
@@ -73,18 +73,18 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DsGateWayCANMMMainBlock[] amrContainer = new DsGateWayCANMMMainBlock[m_GateWayCANMMMainBlockList.Count];
-                m_GateWayCANMMMainBlockList.CopyTo(amrContainer);
-                return amrContainer;
+                DsGateWayCANMMMainBlock[] arrMainBlocks = new DsGateWayCANMMMainBlock[m_GateWayCANMMMainBlockList.Count];
+                m_GateWayCANMMMainBlockList.CopyTo(arrMainBlocks);
+                return arrMainBlocks;
             }
             set
             {
                 if (value == null)
                     return;
                 m_GateWayCANMMMainBlockList.Clear();
-                foreach (DsGateWayCANMMMainBlock amrObject in value)
+                foreach (DsGateWayCANMMMainBlock mainBlockObject in value)
                 {
-                    m_GateWayCANMMMainBlockList.Add(amrObject);
+                    m_GateWayCANMMMainBlockList.Add(mainBlockObject);
                 }
             }
         }
@@ -166,9 +166,9 @@ namespace torneTec.CANMMGUI.DSElements
                 if (value == null)
                     return;
                 m_FilterList.Clear();
-                foreach (DsGateWayFilter msgObject in value)
+                foreach (DsGateWayFilter filterObject in value)
                 {
-                    m_FilterList.Add(msgObject);
+                    m_FilterList.Add(filterObject);
                 }
             }
         }

@@ -99,11 +99,11 @@ namespace torneTec.CANMMGUI.DSElements
             {
                 // Case-insensitive name match; the first match wins and a message with no Name
                 // throws.
-                foreach (DSRTIMessage rtiVar in m_msgList)
+                foreach (DSRTIMessage rtiMsg in m_msgList)
                 {
-                    if (rtiVar.m_sName.ToUpper() == a_varName.ToUpper())
+                    if (rtiMsg.m_sName.ToUpper() == a_varName.ToUpper())
                     {
-                        return rtiVar;
+                        return rtiMsg;
                     }
                 }
                 return null;
@@ -477,9 +477,9 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DSRTICRCSettings[] rtiArrMsgNames = new DSRTICRCSettings[m_CRCList.Count];
-                m_CRCList.CopyTo(rtiArrMsgNames);
-                return rtiArrMsgNames;
+                DSRTICRCSettings[] rtiArrCRCs = new DSRTICRCSettings[m_CRCList.Count];
+                m_CRCList.CopyTo(rtiArrCRCs);
+                return rtiArrCRCs;
             }
             // Unlike most setters here, this one appends without clearing, so assigning twice
             // leaves every entry in twice.
@@ -584,9 +584,9 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DSRTIVariationIndexSettings[] rtiArrMsgNames = new DSRTIVariationIndexSettings[m_List.Count];
-                m_List.CopyTo(rtiArrMsgNames);
-                return rtiArrMsgNames;
+                DSRTIVariationIndexSettings[] rtiArrVariations = new DSRTIVariationIndexSettings[m_List.Count];
+                m_List.CopyTo(rtiArrVariations);
+                return rtiArrVariations;
             }
             // Appends without clearing, so setting it twice gives duplicates; m_sCount is not
             // updated.
@@ -699,9 +699,9 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DSRTIECUSettings[] rtiArrMsgNames = new DSRTIECUSettings[m_ECUList.Count];
-                m_ECUList.CopyTo(rtiArrMsgNames);
-                return rtiArrMsgNames;
+                DSRTIECUSettings[] rtiArrECUs = new DSRTIECUSettings[m_ECUList.Count];
+                m_ECUList.CopyTo(rtiArrECUs);
+                return rtiArrECUs;
             }
             // Appends without clearing, so setting it twice gives duplicates; m_iECUCount is not
             // updated.
@@ -756,9 +756,9 @@ namespace torneTec.CANMMGUI.DSElements
         {
             get
             {
-                DSRTIGenericVariableTemplate[] rtiArrMsgNames = new DSRTIGenericVariableTemplate[m_ECUVarList.Count];
-                m_ECUVarList.CopyTo(rtiArrMsgNames);
-                return rtiArrMsgNames;
+                DSRTIGenericVariableTemplate[] rtiArrECUVars = new DSRTIGenericVariableTemplate[m_ECUVarList.Count];
+                m_ECUVarList.CopyTo(rtiArrECUVars);
+                return rtiArrECUVars;
             }
             set
             {
