@@ -80,8 +80,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// </summary>
         private void GetCANMMGUIDocumentName()
         {
-            StringBuilder oFullPath = new StringBuilder(System.Environment.CurrentDirectory);
-            m_sCANMMDocumentPath = oFullPath.ToString();
+            m_sCANMMDocumentPath = System.Environment.CurrentDirectory;
         }
 
         /// <summary>
@@ -130,21 +129,19 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             // controllers are merged by name.
             bool bIsController = false; 
             
-            DSDocumentRoot oDocRootTemp;
             int iControllerCntr;
 
             //Combine RTI Document Roots
             //First iterate through the list elements
             foreach (DSDocumentRoot oDocRoot in a_arrDocRoot)
             {
-                oDocRootTemp = oDocRoot;
                 // Databases are added without a duplicate check. Any check lies in AddDatabase.
-                foreach (DSDatabase oDataBase in oDocRootTemp.DatabaseList.CANContainer.DatabaseList)
+                foreach (DSDatabase oDataBase in oDocRoot.DatabaseList.CANContainer.DatabaseList)
                 {
                     m_DocumentRoot.DatabaseList.CANContainer.AddDatabase(oDataBase);
                 }
 
-                foreach (DSRTICANMMControllerSettings oSettings in oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMControllerList)
+                foreach (DSRTICANMMControllerSettings oSettings in oDocRoot.RTIList.m_RTICANMMContainer.CANMMControllerList)
                 {
                     for (iControllerCntr = 0; iControllerCntr < m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList.GetLength(0); iControllerCntr++)
                     {
@@ -170,43 +167,43 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 }
                 // Only the first monitoring entry and the first gateway block of each merged
                 // document are added, once per merged document.
-                if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList.Length > 0)
+                if (oDocRoot.RTIList.m_RTICANMMContainer.CANMonitoringList.Length > 0)
                 {
-                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMonitorVar(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMonitoringList[0]);
+                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMonitorVar(oDocRoot.RTIList.m_RTICANMMContainer.CANMonitoringList[0]);
                 }
-                if (oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList.Length > 0)
+                if (oDocRoot.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList.Length > 0)
                 {
-                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMMGatewayBlock(oDocRootTemp.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList[0]);
+                    m_DocumentRoot.RTIList.m_RTICANMMContainer.AddCANMMGatewayBlock(oDocRoot.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList[0]);
                 }
             }
         }
 
         /// <summary>
-        /// Adds to the controller at iDocrootIndex every main block whose name is not already
+        /// Adds to the controller at iControllerIndex every main block whose name is not already
         /// there, comparing names exactly. It always returns true.
         /// </summary>
-        private bool CombineControllers(DSRTICANMMControllerSettings a_Controller, int iDocrootIndex)
+        private bool CombineControllers(DSRTICANMMControllerSettings a_Controller, int iControllerIndex)
         {
-            bool bIsController = false;
+            bool bIsMainBlock = false;
 
             foreach (DSRTICANMMMainBlock oBlock in a_Controller.RTICANMMMainBlock)
             {
-                for (int j = 0; j < m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iDocrootIndex].RTICANMMMainBlock.GetLength(0); j++)
+                for (int j = 0; j < m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iControllerIndex].RTICANMMMainBlock.GetLength(0); j++)
                 {
-                    if (oBlock.m_sName == m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iDocrootIndex].RTICANMMMainBlock[j].m_sName)
+                    if (oBlock.m_sName == m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iControllerIndex].RTICANMMMainBlock[j].m_sName)
                     {
-                        bIsController = true;
+                        bIsMainBlock = true;
                         break;
                     }
                 }
-                if (!bIsController)
+                if (!bIsMainBlock)
                 {
-                    m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iDocrootIndex].AddMainBlock(oBlock);
+                    m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[iControllerIndex].AddMainBlock(oBlock);
                 }
                 else
                 {
                     // The flag is reset so the next block is checked fresh.
-                    bIsController = false;
+                    bIsMainBlock = false;
                 } 
                 
             }
@@ -577,8 +574,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 return null;
             }
 
-            DSRTICANMMMainBlock oMainBlock;
-
             lock (m_DocWriteLock)
             {
                 try
@@ -587,13 +582,12 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     m_isLastErrorValid = false;
 
                     // Returning from inside the lock releases it. The first matching block wins.
-                    foreach (DSRTICANMMMainBlock oTempMainBlock in oController.RTICANMMMainBlock)
+                    foreach (DSRTICANMMMainBlock oMainBlock in oController.RTICANMMMainBlock)
                     {
                         // The DBC and block names are compared case-insensitively, unlike
                         // GetMainBlockByName, which compares exactly.
-                        if ((oTempMainBlock.m_DBLink.m_sDBCName.ToUpper() == a_sDBCName.ToUpper()) && (oTempMainBlock.m_sName.ToUpper() == a_sMainBlockName.ToUpper()))
+                        if ((oMainBlock.m_DBLink.m_sDBCName.ToUpper() == a_sDBCName.ToUpper()) && (oMainBlock.m_sName.ToUpper() == a_sMainBlockName.ToUpper()))
                         {
-                            oMainBlock = oTempMainBlock;
                             return oMainBlock;
                         }
                     }
@@ -625,7 +619,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 return null;
             }
 
-            DSRTICANMMMainBlock oMainBlock;
             lock (m_DocWriteLock)
             {
                 try
@@ -633,11 +626,10 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     // Reset error
                     m_isLastErrorValid = false;
 
-                    foreach (DSRTICANMMMainBlock oTempMainBlock in oController.RTICANMMMainBlock)
+                    foreach (DSRTICANMMMainBlock oMainBlock in oController.RTICANMMMainBlock)
                     {
-                        if (oTempMainBlock.m_sName == a_sDBName)
+                        if (oMainBlock.m_sName == a_sDBName)
                         {
-                            oMainBlock = oTempMainBlock;
                             return oMainBlock;
                         }
                     }
@@ -766,8 +758,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 return null;
             }
 
-            DSRTIMessageTXSettings oTXSettings;
-
             lock (m_DocWriteLock)
             {
                 try
@@ -779,8 +769,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     {
                         if (oMessage.m_sID == a_sMessageID)
                         {
-                            oTXSettings = oMessage.m_TXSettings;
-                            return oTXSettings;
+                            return oMessage.m_TXSettings;
                         }
                     }
                 }
@@ -812,8 +801,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 return null;
             }
 
-            DSRTIMessageRXSettings oRXSettings;
-
             lock (m_DocWriteLock)
             {
                 try
@@ -825,8 +812,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     {
                         if (oMessage.m_sID == a_sMessageID)
                         {
-                            oRXSettings = oMessage.m_RXSettings;
-                            return oRXSettings;
+                            return oMessage.m_RXSettings;
                         }
                     }
                 }
@@ -917,9 +903,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                         // Unlike GetMainBlock, this lookup is case-sensitive.
                         if ((oMainBlock.m_DBLink.m_sDBCName == a_sDBCName) && (oMainBlock.m_sName == a_sMainBlockName))
                         {
-                            DSRTIMessage[] arrRTIMessages = oMainBlock.m_Settings.m_Messages.m_arrMsg;
-
-                            return arrRTIMessages;
+                            return oMainBlock.m_Settings.m_Messages.m_arrMsg;
                         }
                     }
                 }
@@ -1026,8 +1010,8 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <summary>
         /// Sets the RTI Controller Settings in the document. Please call SaveDocument to save the changes to the xml file
         /// </summary>
-        /// <param name="a_Conroller"></param>
-        private void SetController(DSRTICANMMControllerSettings a_Conroller)
+        /// <param name="a_Controller"></param>
+        private void SetController(DSRTICANMMControllerSettings a_Controller)
         {
             if ((m_DocumentRoot != null) && (m_DocumentRoot.RTIList != null) && (m_DocumentRoot.RTIList.m_RTICANMMContainer != null))
             {
@@ -1035,9 +1019,9 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 {
                     // Controllers are matched by exact name. An unknown name leaves the document
                     // unchanged.
-                    if (m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[i].m_sName == a_Conroller.m_sName)
+                    if (m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[i].m_sName == a_Controller.m_sName)
                     {
-                        m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[i] = a_Conroller;
+                        m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMControllerList[i] = a_Controller;
                         return;
                     }
                 }
@@ -1610,14 +1594,11 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <returns></returns>
         public bool IsGlobalOpen(String a_sController, String a_sDBName, out String a_rGlobalOpen)
         {
-            bool bRetVal = false;
             // "NO" is the default when no view entry exists.
             a_rGlobalOpen = "NO";
             DSOpenViewSettings[] arr = null;
 
-            bRetVal = GetOpenViewDetails(a_sController, a_sDBName, ref a_rGlobalOpen, ref arr);
-
-            return bRetVal;
+            return GetOpenViewDetails(a_sController, a_sDBName, ref a_rGlobalOpen, ref arr);
         }
 
         /// <summary>
@@ -1770,7 +1751,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             String sTRCInfo = null;
 
             //Retrive the Main Block
-            DSRTITRCInfoSettings oTRCInfo = GetTRCSettings(a_sController, a_sDBCFile, a_sMainBlockName); ;
+            DSRTITRCInfoSettings oTRCInfo = GetTRCSettings(a_sController, a_sDBCFile, a_sMainBlockName);
 
             if (oTRCInfo == null)
             {
@@ -1999,28 +1980,28 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// </summary>
         /// <param name="sTRCRXPreFix">RX Message Prefix</param>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
-        private void PrepareRXSignalTraceNames(string sTRCRXPreFix, ref DSRTICANMMMainBlock MainBlock, int iCount)
+        /// <param name="iMsgIndex">Index of the message</param>
+        private void PrepareRXSignalTraceNames(string sTRCRXPreFix, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex)
         {
             try
             {
-                DSRTIMessage DSMessages = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount];
-                for (int i = 0; i < DSMessages.m_Signals.SignalList.Length; i++)
+                DSRTIMessage oMessage = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex];
+                for (int i = 0; i < oMessage.m_Signals.SignalList.Length; i++)
                 {
                     try
                     {
-                        for (int j = 0; j < DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList.Length; j++)
+                        for (int j = 0; j < oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList.Length; j++)
                         {
                             // The signal path is the RX prefix followed by the signal's m_sVal,
                             // with no separator.
-                            DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].s_FQTracePath = sTRCRXPreFix + DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].m_sVal;
+                            oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].s_FQTracePath = sTRCRXPreFix + oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].m_sVal;
                         }
                     }
                     catch { }
                 }
                 // Reassigning the same reference back into the array keeps the element; the
                 // changes were made in place.
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount] = DSMessages;
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex] = oMessage;
             }
             catch { }
         }
@@ -2030,14 +2011,14 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// </summary>
         /// <param name="TRCSettings">TRC Info Settings</param>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
+        /// <param name="iMsgIndex">Index of the message</param>
         /// <param name="oRXVariables">RX Messages</param>
-        private void PrepareRXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iCount, ref DSRTIRXGenericSettingsContainer oRXVariables)
+        private void PrepareRXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, ref DSRTIRXGenericSettingsContainer oRXVariables)
         {
             try
             {
                 String TRCRXPrefix = null;
-                if (MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sIsCaptureMsg == "ON")
+                if (MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sIsCaptureMsg == "ON")
                 {
                     TRCRXPrefix = TRCSettings.m_trcMsgPrefixSettings.m_sTRCCaptMsgPrefix;
                 }
@@ -2046,8 +2027,8 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     TRCRXPrefix = TRCSettings.m_trcMsgPrefixSettings.m_sTRCRXMsgPrefix;
                 }
 
-                TRCRXPrefix = ReplaceToken(TRCRXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sName);
-                String sReceivingECUName = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sRecECU;
+                TRCRXPrefix = ReplaceToken(TRCRXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sName);
+                String sReceivingECUName = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sRecECU;
                 // Without a receiving ECU, no RX path is built for this message. Its RX variables,
                 // raw byte map and signal paths keep whatever full names they already had.
                 if (string.IsNullOrEmpty(sReceivingECUName))
@@ -2075,10 +2056,10 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 }
 
                 // The raw byte map uses the prefix after the receiving ECU has been filled in.
-                PrepareRXRawBytemapTraceNames(ref MainBlock, iCount, strCurrRxdNode);
+                PrepareRXRawBytemapTraceNames(ref MainBlock, iMsgIndex, strCurrRxdNode);
 
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_GenericContainer = oRXVariables;
-                PrepareRXSignalTraceNames(strCurrRxdNode, ref MainBlock, iCount);
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings.m_GenericContainer = oRXVariables;
+                PrepareRXSignalTraceNames(strCurrRxdNode, ref MainBlock, iMsgIndex);
             }
             catch
             {
@@ -2090,11 +2071,11 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// Prepares Trace Path Names for Raw Messages
         /// </summary>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
+        /// <param name="iMsgIndex">Index of the message</param>
         /// <param name="sTRCRXPreFix">RX Message Prefix</param>
-        private void PrepareRXRawBytemapTraceNames(ref DSRTICANMMMainBlock MainBlock, int iCount, String sTRCRXPreFix)
+        private void PrepareRXRawBytemapTraceNames(ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sTRCRXPreFix)
         {
-            DSRTIMessageRXSettings oRXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings;
+            DSRTIMessageRXSettings oRXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings;
             if (oRXSetting != null)
             {
                 DSRTIRawDataSettings oRawdataSettings = oRXSetting.m_RawDataSettings;
@@ -2106,7 +2087,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                         string sFQTraceName = sTRCRXPreFix + oRawDataTRCSetings.ByteMap[iCntr].m_sTRCVarName;
                         oRawDataTRCSetings.ByteMap[iCntr].m_sFQVariableName = sFQTraceName;
                     }
-                    MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_RawDataSettings.m_RawDataTRCSettings = oRawDataTRCSetings;
+                    MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings.m_RawDataSettings.m_RawDataTRCSettings = oRawDataTRCSetings;
                 }
             }
         }
@@ -2116,24 +2097,24 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// </summary>
         /// <param name="sTRCTXPreFix">TX Message Prefix</param>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
-        private void PrepareTXSignalTraceNames(string sTRCTXPreFix, ref DSRTICANMMMainBlock MainBlock, int iCount)
+        /// <param name="iMsgIndex">Index of the message</param>
+        private void PrepareTXSignalTraceNames(string sTRCTXPreFix, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex)
         {
             try
             {
-                DSRTIMessage DSMessages = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount];
-                for (int i = 0; i < DSMessages.m_Signals.SignalList.Length; i++)
+                DSRTIMessage oMessage = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex];
+                for (int i = 0; i < oMessage.m_Signals.SignalList.Length; i++)
                 {
                     try
                     {
-                        for (int j = 0; j < DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList.Length; j++)
+                        for (int j = 0; j < oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList.Length; j++)
                         {
-                            DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].s_FQTracePath = sTRCTXPreFix + DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].m_sVal;
+                            oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].s_FQTracePath = sTRCTXPreFix + oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].m_sVal;
                         }
                     }
                     catch { }
                 }
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount] = DSMessages;
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex] = oMessage;
             }
             catch { }
         }
@@ -2143,13 +2124,13 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// </summary>
         /// <param name="TRCSettings">TRC Info Settings</param>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
+        /// <param name="iMsgIndex">Index of the message</param>
         /// <param name="oTXVariables">TX Messages</param>
-        private void PrepareTXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iCount, ref DSRTITXGenericSettingsContainer oTXVariables)
+        private void PrepareTXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, ref DSRTITXGenericSettingsContainer oTXVariables)
         {
             String TRCTXPrefix = TRCSettings.m_trcMsgPrefixSettings.m_sTRCTXMsgPrefix;
-            TRCTXPrefix = ReplaceToken(TRCTXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sName);
-            String strCurrTxdNode = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sECU;
+            TRCTXPrefix = ReplaceToken(TRCTXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sName);
+            String strCurrTxdNode = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sECU;
             // "%SendECU%" is only replaced when the message names a sending ECU. Otherwise the
             // token stays literally in the prefix.
             if (!string.IsNullOrEmpty(strCurrTxdNode))
@@ -2166,23 +2147,23 @@ namespace torneTec.CANMMGUI.DSDocumentManager
 
             // The raw byte map and the switch variable use the TX prefix after "%MsgName%" and
             // "%SendECU%" have been replaced.
-            PrepareTXRawBytemapTraceNames(MainBlock, iCount, TRCTXPrefix);
+            PrepareTXRawBytemapTraceNames(MainBlock, iMsgIndex, TRCTXPrefix);
 
             //Updates the complete trace path names
-            MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings.m_GenericContainer = oTXVariables;
+            MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings.m_GenericContainer = oTXVariables;
             //prepare the tx signal trace paths
-            PrepareTXSignalTraceNames(TRCTXPrefix, ref MainBlock, iCount);
+            PrepareTXSignalTraceNames(TRCTXPrefix, ref MainBlock, iMsgIndex);
         }
 
         /// <summary>
         /// Prepares Trace Path Names for Raw Messages
         /// </summary>
         /// <param name="MainBlock">RTI Main CANMM Block</param>
-        /// <param name="iCount">Count of Variables</param>
+        /// <param name="iMsgIndex">Index of the message</param>
         /// <param name="sTRCTXPreFix">TX Message Prefix</param>
-        private void PrepareTXRawBytemapTraceNames(DSRTICANMMMainBlock MainBlock, int iCount, String sTRCTXPreFix)
+        private void PrepareTXRawBytemapTraceNames(DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sTRCTXPreFix)
         {
-            DSRTIMessageTXSettings oTXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings;
+            DSRTIMessageTXSettings oTXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings;
 
             if (oTXSetting != null)
             {
@@ -2203,7 +2184,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                         sFQTraceName = sTRCTXPreFix + oRawDataTRCSetings.ByteMap[iCntr].m_sTRCVarName;
                         oRawDataTRCSetings.ByteMap[iCntr].m_sFQVariableName = sFQTraceName;
                     }
-                    MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings.m_EditRawDataSettings.m_RawDataSettings = oRawDataTRCSetings;
+                    MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings.m_EditRawDataSettings.m_RawDataSettings = oRawDataTRCSetings;
                 }
             }
         }
@@ -2489,11 +2470,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     if (!string.IsNullOrEmpty(strCntlFilePath))
                     {
                         oTextReader = new StreamReader(strCntlFilePath);
-                        DSDocumentRoot oTempDocumentRoot = new DSDocumentRoot();
-
-                        // The new DSDocumentRoot above is discarded; the deserialized object
-                        // replaces it.
-                        oTempDocumentRoot = (DSDocumentRoot)oSerializer.Deserialize(CreateSafeXmlReader(oTextReader));
+                        DSDocumentRoot oTempDocumentRoot = (DSDocumentRoot)oSerializer.Deserialize(CreateSafeXmlReader(oTextReader));
                         oTextReader.Close();
                         oTextReader = null;
                         if (null != oTempDocumentRoot)
@@ -3233,8 +3210,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
 
         public DSBusMonitorFilterSetting[] GetBusMonitorFilterSettings(bool isController, string sControllerID)
         {
-            DSBusMonitorFilterSetting[] FilterSettings = m_DocumentRoot.BusManagerSettings.UserActions.m_BusMonitorFilter.m_DSBusMonitorFilterContainer[isController, sControllerID];
-            return FilterSettings;
+            return m_DocumentRoot.BusManagerSettings.UserActions.m_BusMonitorFilter.m_DSBusMonitorFilterContainer[isController, sControllerID];
         }
 
         public DSBusMonitorFilterSetting[] GetBusMonitorFilterSettings()
@@ -3269,9 +3245,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             DSRTICANMMControllerSettings oController = GetController(a_sControllerName);
             if (oController != null)
             {
-                // This allocation is replaced at once by the controller's own array. Callers get
-                // the live array, not a copy.
-                arrRTICANMMMainBlock = new DSRTICANMMMainBlock[oController.RTICANMMMainBlock.Length];
                 arrRTICANMMMainBlock = oController.RTICANMMMainBlock;
             }
             return arrRTICANMMMainBlock;
@@ -3561,13 +3534,10 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 return null;
             }
 
-            DSRTICANMMMainBlock oMainBlock;
-
-            foreach (DSRTICANMMMainBlock oTempMainBlock in oController.RTICANMMMainBlock)
+            foreach (DSRTICANMMMainBlock oMainBlock in oController.RTICANMMMainBlock)
             {
-                if (oTempMainBlock.m_DBLink.m_sDBCName == a_sDBName)
+                if (oMainBlock.m_DBLink.m_sDBCName == a_sDBName)
                 {
-                    oMainBlock = oTempMainBlock;
                     return oMainBlock;
                 }
             }
@@ -3902,20 +3872,20 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         public DSCANMMGatewayBlockSettings GetCANMMGateWayBlock(string sName, string sVersion)
         {
             DSCANMMGatewayBlockSettings[] arrGateWayBlocksettings = m_DocumentRoot.RTIList.m_RTICANMMContainer.CANMMGatewayBlockList;
-            DSCANMMGatewayBlockSettings reqGeteWayBlock = null;
+            DSCANMMGatewayBlockSettings reqGateWayBlock = null;
             
             if (arrGateWayBlocksettings != null)
             {
-                foreach (DSCANMMGatewayBlockSettings ogeteWayBmSett in arrGateWayBlocksettings)
+                foreach (DSCANMMGatewayBlockSettings oGateWayBlockSettings in arrGateWayBlocksettings)
                 {
-                    if (ogeteWayBmSett.m_sName.ToUpper() == sName.ToUpper() && ogeteWayBmSett.m_sVersion.ToUpper() == sVersion.ToUpper())
+                    if (oGateWayBlockSettings.m_sName.ToUpper() == sName.ToUpper() && oGateWayBlockSettings.m_sVersion.ToUpper() == sVersion.ToUpper())
                     {
-                        reqGeteWayBlock = ogeteWayBmSett;
+                        reqGateWayBlock = oGateWayBlockSettings;
                         break;
                     }
                 }
             }
-            return reqGeteWayBlock;
+            return reqGateWayBlock;
         }
 
         public bool IsGatewayBlockPresent()
@@ -3947,7 +3917,6 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             {
                 DSRTITRCInfoSettings TRCSettings = GetTRCSettings(a_sController, a_sDBCFile, a_sMainBlockName);
 
-                String[] itemPathTXNames = null;
                 string sPath = string.Empty;
 
                 //spliting the TX trace path to get the correct path as dynamic prefix
@@ -4023,20 +3992,20 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             /// </summary>
             /// <param name="sTRCRXPreFix"></param>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount"></param>
-            private void PrepareDynamicRXSignalTraceNames(string sTRCRXPreFix, ref DSRTICANMMMainBlock MainBlock, int iCount, String sDynamicTRCRXPreFix)
+            /// <param name="iMsgIndex"></param>
+            private void PrepareDynamicRXSignalTraceNames(string sTRCRXPreFix, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sDynamicTRCRXPreFix)
             {
-                DSRTIMessage DSMessages = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount];
-                for (int i = 0; i < DSMessages.m_Signals.SignalList.Length; i++)
+                DSRTIMessage oMessage = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex];
+                for (int i = 0; i < oMessage.m_Signals.SignalList.Length; i++)
                 {
-                    for (int j = 0; j < DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList.Length; j++)
+                    for (int j = 0; j < oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList.Length; j++)
                     {
                         // The static prefix parameter is ignored. RX signal paths use the dynamic
                         // RX prefix passed in.
-                        DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].s_FQTracePath = sDynamicTRCRXPreFix + DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].m_sVal;
+                        oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].s_FQTracePath = sDynamicTRCRXPreFix + oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalRXSettings.m_Container.GlobalVariableList[j].m_sVal;
                     }
                 }
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount] = DSMessages;
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex] = oMessage;
             }
 
             /// <summary>
@@ -4044,12 +4013,12 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             /// </summary>
             /// <param name="TRCSettings"></param>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount"></param>
+            /// <param name="iMsgIndex"></param>
             /// <param name="oRXVariables"></param>
-            private void PrepareDynamicRXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iCount, ref DSRTIRXGenericSettingsContainer oRXVariables, String sDynamicTRCRXPreFix)
+            private void PrepareDynamicRXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, ref DSRTIRXGenericSettingsContainer oRXVariables, String sDynamicTRCRXPreFix)
             {
                 String TRCRXPrefix = null;
-                if (MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sIsCaptureMsg == "ON")
+                if (MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sIsCaptureMsg == "ON")
                 {
                     TRCRXPrefix = TRCSettings.m_trcMsgPrefixSettings.m_sTRCCaptMsgPrefix;
                 }
@@ -4059,7 +4028,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 }
                 // The RX names and the raw byte map still use the static prefix with "%MsgName%"
                 // replaced. "%ReceiveECU%" is not substituted on this path.
-                TRCRXPrefix = ReplaceToken(TRCRXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sName);
+                TRCRXPrefix = ReplaceToken(TRCRXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sName);
 
                 //FQ name
                 for (int i = 0; i < oRXVariables.GlobalVariableList.Length; i++)
@@ -4068,20 +4037,20 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     oRXVariables.GlobalVariableList[i].m_sFQVariableName = sFQTraceName;
                 }
 
-                PrepareDynamicRXRawBytemapTraceNames(ref MainBlock, iCount, TRCRXPrefix);
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_GenericContainer = oRXVariables;
-                PrepareDynamicRXSignalTraceNames(TRCRXPrefix, ref MainBlock, iCount, sDynamicTRCRXPreFix);
+                PrepareDynamicRXRawBytemapTraceNames(ref MainBlock, iMsgIndex, TRCRXPrefix);
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings.m_GenericContainer = oRXVariables;
+                PrepareDynamicRXSignalTraceNames(TRCRXPrefix, ref MainBlock, iMsgIndex, sDynamicTRCRXPreFix);
             }
 
             /// <summary>
             /// Prepares Trace Path Names for Raw Messages
             /// </summary>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount"></param>
+            /// <param name="iMsgIndex"></param>
             /// <param name="sTRCRXPreFix"></param>
-            private void PrepareDynamicRXRawBytemapTraceNames(ref DSRTICANMMMainBlock MainBlock, int iCount, String sTRCRXPreFix)
+            private void PrepareDynamicRXRawBytemapTraceNames(ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sTRCRXPreFix)
             {
-                DSRTIMessageRXSettings oRXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings;
+                DSRTIMessageRXSettings oRXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings;
                 if (oRXSetting != null)
                 {
                     DSRTIRawDataSettings oRawdataSettings = oRXSetting.m_RawDataSettings;
@@ -4093,7 +4062,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                             string sFQTraceName = sTRCRXPreFix + oRawDataTRCSetings.ByteMap[iCntr].m_sTRCVarName;
                             oRawDataTRCSetings.ByteMap[iCntr].m_sFQVariableName = sFQTraceName;
                         }
-                        MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_RawDataSettings.m_RawDataTRCSettings = oRawDataTRCSetings;
+                        MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_RXSettings.m_RawDataSettings.m_RawDataTRCSettings = oRawDataTRCSetings;
                     }
                 }
             }
@@ -4103,21 +4072,21 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             /// </summary>
             /// <param name="sTRCTXPreFix"></param>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount"></param>
-            private void PrepareDynamicTXSignalTraceNames(string sTRCTXPreFix, ref DSRTICANMMMainBlock MainBlock, int iCount, String sDynamicTRCTXPreFix)
+            /// <param name="iMsgIndex"></param>
+            private void PrepareDynamicTXSignalTraceNames(string sTRCTXPreFix, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sDynamicTRCTXPreFix)
             {
-                DSRTIMessage DSMessages = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount];
+                DSRTIMessage oMessage = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex];
 
-                for (int i = 0; i < DSMessages.m_Signals.SignalList.Length; i++)
+                for (int i = 0; i < oMessage.m_Signals.SignalList.Length; i++)
                 {
-                    for (int j = 0; j < DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList.Length; j++)
+                    for (int j = 0; j < oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList.Length; j++)
                     {
                         // TX signal paths join the rewritten dynamic prefix and m_sVal with "/".
                         // The RX variant joins without one.
-                        DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].s_FQTracePath = sDynamicTRCTXPreFix + "/" + DSMessages.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].m_sVal;
+                        oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].s_FQTracePath = sDynamicTRCTXPreFix + "/" + oMessage.m_Signals.SignalList[i].m_TRCContainer.m_SignalTXSettings.m_GenericContainer.GlobalVariableList[j].m_sVal;
                     }
                 }
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount] = DSMessages;
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex] = oMessage;
             }
 
             /// <summary>
@@ -4125,12 +4094,12 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             /// </summary>
             /// <param name="TRCSettings"></param>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount">Count of Variables</param>
+            /// <param name="iMsgIndex">Index of the message</param>
             /// <param name="oTXVariables"></param>
-            private void PrepareDynamicTXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iCount, ref DSRTITXGenericSettingsContainer oTXVariables, String sDynamicTRCTXPreFix)
+            private void PrepareDynamicTXFQTraceNames(DSRTITRCInfoSettings TRCSettings, ref DSRTICANMMMainBlock MainBlock, int iMsgIndex, ref DSRTITXGenericSettingsContainer oTXVariables, String sDynamicTRCTXPreFix)
             {
                 String TRCTXPrefix = TRCSettings.m_trcMsgPrefixSettings.m_sTRCTXMsgPrefix;
-                TRCTXPrefix = ReplaceToken(TRCTXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_sName);
+                TRCTXPrefix = ReplaceToken(TRCTXPrefix, "%MsgName%", MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_sName);
                 // Double quotes are replaced by spaces, not removed. For example, "\"A/B\""
                 // becomes " A/B ", and the touchpoint name then keeps its trailing space.
                 sDynamicTRCTXPreFix = sDynamicTRCTXPreFix.Replace('"', ' ');
@@ -4150,22 +4119,22 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 }
                 // The raw byte map still uses the static TX prefix from the TRC settings, not the
                 // dynamic one.
-                PrepareDynamicTXRawBytemapTraceNames(MainBlock, iCount, TRCTXPrefix);
+                PrepareDynamicTXRawBytemapTraceNames(MainBlock, iMsgIndex, TRCTXPrefix);
                 //Updates the complete trace path names
-                MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings.m_GenericContainer = oTXVariables;
-                PrepareDynamicTXSignalTraceNames(TRCTXPrefix, ref MainBlock, iCount, sDynamicTRCTXPreFix);
+                MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings.m_GenericContainer = oTXVariables;
+                PrepareDynamicTXSignalTraceNames(TRCTXPrefix, ref MainBlock, iMsgIndex, sDynamicTRCTXPreFix);
             }
 
             /// <summary>
             /// Prepares Trace Path Names for Raw Messages
             /// </summary>
             /// <param name="MainBlock"></param>
-            /// <param name="iCount"></param>
+            /// <param name="iMsgIndex"></param>
             /// <param name="sTRCTXPreFix"></param>
-            private void PrepareDynamicTXRawBytemapTraceNames(DSRTICANMMMainBlock MainBlock, int iCount, String sTRCTXPreFix)
+            private void PrepareDynamicTXRawBytemapTraceNames(DSRTICANMMMainBlock MainBlock, int iMsgIndex, String sTRCTXPreFix)
             {
 
-                DSRTIMessageTXSettings oTXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings;
+                DSRTIMessageTXSettings oTXSetting = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings;
 
                 if (oTXSetting != null)
                 {
@@ -4184,7 +4153,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                             sFQTraceName = sTRCTXPreFix + oRawDataTRCSetings.ByteMap[iCntr].m_sTRCVarName;
                             oRawDataTRCSetings.ByteMap[iCntr].m_sFQVariableName = sFQTraceName;
                         }
-                        MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings.m_EditRawDataSettings.m_RawDataSettings = oRawDataTRCSetings;
+                        MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgIndex].m_TXSettings.m_EditRawDataSettings.m_RawDataSettings = oRawDataTRCSetings;
                     }
                 }
             }
@@ -4293,16 +4262,15 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <returns>True/False</returns>
         public bool GetUnFilteredCANMonitorWindowStatus(String a_sControllerName)
         {
-            string sMaximumStatus = string.Empty;
-            sMaximumStatus = m_DocumentRoot.BusManagerSettings.UserActions.m_BusMonitorFilter.m_DSUnfilteredBMWStatusContainer[a_sControllerName];
+            string sWindowStatus = m_DocumentRoot.BusManagerSettings.UserActions.m_BusMonitorFilter.m_DSUnfilteredBMWStatusContainer[a_sControllerName];
             // Convert.ToBoolean returns false for null. Any other text apart from "True" or
             // "False" throws FormatException.
-            return Convert.ToBoolean(sMaximumStatus);
+            return Convert.ToBoolean(sWindowStatus);
         }
 
         #endregion Unfiltered Window Status
 
-        #region Lax Names
+        #region Layout Names
 
         public bool SetLayoutNameConfig(string a_strTXName, string a_strRXName)
         {
@@ -4337,7 +4305,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
             return bRetVal;
         }
 
-        #endregion Lax Names
+        #endregion Layout Names
 
         #region CAN Replay
 
@@ -4379,8 +4347,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
         /// <returns></returns>
         public DSCANReplaySettings[] GetCANReplaySettings(string a_sControllerName)
         {
-            DSCANReplaySettings[] CANReplaySettings = m_DocumentRoot.BusManagerSettings.UserActions.m_ReplaySettings[a_sControllerName];
-            return CANReplaySettings;
+            return m_DocumentRoot.BusManagerSettings.UserActions.m_ReplaySettings[a_sControllerName];
         }
 
         /// <summary>
