@@ -1921,19 +1921,18 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     // message does not stop the loop.
                     try
                     {
-                        // Direction values follow EMESSAGEDIRECTION: 1 = RX, 2 = TX, 3 = both.
-                        // Directions 2 and 3 build both TX and RX paths. Any other value builds
-                        // nothing for that message.
+                        // TX and both directions build both TX and RX paths. Any other value than
+                        // the three directions builds nothing for that message.
                         switch (MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgCount].m_iDirection)
                         {
-                            case 2:
-                            case 3:
+                            case (short)EMESSAGEDIRECTION.ETX:
+                            case (short)EMESSAGEDIRECTION.EBoth:
                                 DSRTITXGenericSettingsContainer TXVariables = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgCount].m_TXSettings.m_GenericContainer;
                                 DSRTIRXGenericSettingsContainer RXVariables = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgCount].m_RXSettings.m_GenericContainer;
                                 PrepareTXFQTraceNames(TRCSettings, ref MainBlock, iMsgCount, ref TXVariables);
                                 PrepareRXFQTraceNames(TRCSettings, ref MainBlock, iMsgCount, ref RXVariables);
                                 break;
-                            case 1:
+                            case (short)EMESSAGEDIRECTION.ERX:
                                 DSRTIRXGenericSettingsContainer RXVar = MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgCount].m_RXSettings.m_GenericContainer;
                                 PrepareRXFQTraceNames(TRCSettings, ref MainBlock, iMsgCount, ref RXVar);
                                 break;
@@ -3967,14 +3966,14 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                 {
                     switch (MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_iDirection)
                     {
-                        case 2:  //always tx type
-                        case 3:
+                        case (short)EMESSAGEDIRECTION.ETX:
+                        case (short)EMESSAGEDIRECTION.EBoth:
                             DSRTITXGenericSettingsContainer TXVariables = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_TXSettings.m_GenericContainer;
                             DSRTIRXGenericSettingsContainer RXVariables = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_GenericContainer;
                             PrepareDynamicTXFQTraceNames(TRCSettings, ref MainBlock, iCount, ref TXVariables, sDynamicTRCTXPreFix);
                             PrepareDynamicRXFQTraceNames(TRCSettings, ref MainBlock, iCount, ref RXVariables, sDynamicTRCRXPreFix);
                             break;
-                        case 1:
+                        case (short)EMESSAGEDIRECTION.ERX:
                             DSRTIRXGenericSettingsContainer RXVar = MainBlock.m_Settings.m_Messages.m_arrMsg[iCount].m_RXSettings.m_GenericContainer;
                             PrepareDynamicRXFQTraceNames(TRCSettings, ref MainBlock, iCount, ref RXVar, sDynamicTRCRXPreFix);
                             break;
