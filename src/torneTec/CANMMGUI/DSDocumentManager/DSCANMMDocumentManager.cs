@@ -1921,7 +1921,7 @@ namespace torneTec.CANMMGUI.DSDocumentManager
                     // message does not stop the loop.
                     try
                     {
-                        // TX and both directions build both TX and RX paths. Any other value than
+                        // TX and both directions build both TX and RX paths. A value other than
                         // the three directions builds nothing for that message.
                         switch (MainBlock.m_Settings.m_Messages.m_arrMsg[iMsgCount].m_iDirection)
                         {
